@@ -39,4 +39,16 @@ public class LightsTests : SceneTest
         Assert.Equal(24, Lit(board).Length);
         Assert.Equal(1, won());
     }
+
+    [Theory]
+    [InlineData(5, new[] { 4, 5, 11 })]
+    [InlineData(6, new[] { 0, 6, 7, 12 })]
+    [InlineData(17, new[] { 11, 16, 17, 23 })]
+    [InlineData(18, new[] { 12, 18, 19 })]
+    public void Lights_at_the_ends_of_a_row_do_not_wrap_into_another_row(int light, int[] toggled)
+    {
+        var board = Board();
+        Click(board.lights[light]);
+        Assert.Equal(toggled, Lit(board));
+    }
 }
