@@ -41,6 +41,7 @@ public class LightsTests : SceneTest
     }
 
     [Theory]
+    [InlineData(0, new[] { 0, 1, 6, 7 })]
     [InlineData(5, new[] { 4, 5, 11 })]
     [InlineData(6, new[] { 0, 6, 7, 12 })]
     [InlineData(17, new[] { 11, 16, 17, 23 })]
