@@ -62,6 +62,10 @@ public class controller_logic : MonoBehaviour
 			}
 			StartCoroutine(load_sublevel(2f));
 		} else if(buttons_left < 1){
+			for (int i = 0; i < buttons_kit[current_sublevel].transform.childCount; i++)
+			{
+				buttons_kit[current_sublevel].transform.GetChild(i).gameObject.SetActive(false);
+			}
 			StartCoroutine(load_sublevel(2f));
 			if(on_lose != null) on_lose.Invoke();
 		}

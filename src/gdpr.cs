@@ -3,9 +3,9 @@ using UnityEngine;
 public class gdpr : MonoBehaviour {
     
     /// <summary>
-    /// Evaluated on first use of this class, through gdpr_activity's static fields.
+    /// Fetched on each use, on Android only, through gdpr_activity's static fields.
     /// </summary>
-    private static AndroidJavaObject gdprObj =  gdpr_activity.activityObj.Get<AndroidJavaObject>("gdpr_exmplr");
+    private static AndroidJavaObject gdprObj { get { return gdpr_activity.activityObj.Get<AndroidJavaObject>("gdpr_exmplr"); } }
 
     public TextMesh tx_m;
 

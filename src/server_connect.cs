@@ -168,6 +168,7 @@ public class server_connect : MonoBehaviour
                 disp_cursor.text=string.Empty;
                 cur_lvl++;
 
+                if(hint1 != null) hint1.Invoke();
             }
 
             if(disp_input.text=="01011001" && cur_lvl==1)
@@ -184,6 +185,7 @@ public class server_connect : MonoBehaviour
                 disp_input.text=string.Empty;
                 disp_cursor.text=string.Empty;
                 cur_lvl++;
+                if(hint2 != null) hint2.Invoke();
             }
 
             if(disp_input.text=="00010111" && cur_lvl==2)
@@ -200,6 +202,7 @@ public class server_connect : MonoBehaviour
                 disp_input.text=string.Empty;
                 disp_cursor.text=string.Empty;
                 cur_lvl++;
+                if(hint3 != null) hint3.Invoke();
             }
 
             if(disp_input.text=="00010010" && cur_lvl==3)
@@ -218,6 +221,7 @@ public class server_connect : MonoBehaviour
                 cur_lvl++;
                 // The hex panel button is available only during stage 4.
                 hex_btn.SetActive(true);
+                if(hint4 != null) hint4.Invoke();
             }
 
             if(disp_input.text=="01111001" && cur_lvl==4)
@@ -237,6 +241,7 @@ public class server_connect : MonoBehaviour
                 hex_btn.SetActive(false);
 
                 error_text.GetComponent<TextMesh>().text="B43A";
+                if(hint5 != null) hint5.Invoke();
 
                 // Fires once, because cur_lvl is now 5 and rejects any further input.
                 if(on_complette != null) on_complette.Invoke();               
@@ -246,7 +251,7 @@ public class server_connect : MonoBehaviour
 
 
     /// <summary>
-    /// Same stages as set_zero, but each stage here also fires its hint event.
+    /// Same stages as set_zero, each also firing its hint event.
     /// </summary>
     public void set_one()
     {

@@ -63,9 +63,9 @@ public class set_voltage_hole : MonoBehaviour
                 txt_voltage = voltage;
             }
 
-                // The first digit, a dot, then the rest: 147 becomes "1.47V". A single digit has
-                // no rest, so 5 becomes "5.0V".
-                string s = txt_voltage.ToString().Substring(1, txt_voltage.ToString().Length - 1);
+                // Hundredths of a volt, shown as volts: 147 becomes "1.47V", and 5 becomes
+                // "0.05V".
+                string s = (txt_voltage % 100).ToString("00");
 
             if (s == string.Empty)
             {
@@ -74,7 +74,7 @@ public class set_voltage_hole : MonoBehaviour
 
             if (battery_txt != null)
             {
-                battery_txt.text = txt_voltage.ToString().Substring(0, 1) + "." + s + "V";
+                battery_txt.text = (txt_voltage / 100) + "." + s + "V";
             }
         }
     }
@@ -83,7 +83,8 @@ public class set_voltage_hole : MonoBehaviour
     {
         // Shows the new value at once rather than animating it. The held part gets the same value,
         // so controllers that change voltage keep the part in step.
-        string s = voltage.ToString().Substring(1, voltage.ToString().Length - 1);
+        txt_voltage = voltage;
+        string s = (voltage % 100).ToString("00");
 
         if (s == string.Empty)
         {
@@ -92,7 +93,7 @@ public class set_voltage_hole : MonoBehaviour
 
         if (battery_txt != null)
         {
-            battery_txt.text = voltage.ToString().Substring(0, 1) + "." + s + "V";
+            battery_txt.text = (voltage / 100) + "." + s + "V";
         }
 
         if (cont_obj != null)

@@ -47,7 +47,7 @@ public class voltage_article : MonoBehaviour
 
         // txt_voltage starts at 0, so after this text is set, Update counts the readout up from 0
         // to voltage.
-        string s = voltage.ToString().Substring(1, voltage.ToString().Length - 1);
+        string s = (voltage % 100).ToString("00");
 
         if (s == string.Empty)
         {
@@ -56,7 +56,7 @@ public class voltage_article : MonoBehaviour
 
         if (voltage_tx != null)
         {
-            voltage_tx.text = voltage.ToString().Substring(0, 1) + "."+s+"V";
+            voltage_tx.text = (voltage / 100) + "."+s+"V";
         }
     }
 
@@ -80,7 +80,7 @@ public class voltage_article : MonoBehaviour
                 txt_voltage = voltage;
             }
 
-            string s = txt_voltage.ToString().Substring(1, txt_voltage.ToString().Length - 1);
+            string s = (txt_voltage % 100).ToString("00");
 
             if (s == string.Empty)
             {
@@ -89,20 +89,20 @@ public class voltage_article : MonoBehaviour
 
             if (voltage_tx != null)
             {
-                voltage_tx.text = txt_voltage.ToString().Substring(0, 1) + "." + s + "V";
+                voltage_tx.text = (txt_voltage / 100) + "." + s + "V";
             }
         }
     }
 
     /// <summary>
-    /// Shows the value at once, but txt_voltage is left behind. If it differs, Update then animates
-    /// from the old value and overwrites this text.
+    /// Shows the value at once, with txt_voltage kept in step so Update does not animate it.
     /// </summary>
     public void set_voltage (int voltage)
     {
         this.voltage = voltage;
+        txt_voltage = voltage;
 
-        string s = voltage.ToString().Substring(1, voltage.ToString().Length - 1);
+        string s = (voltage % 100).ToString("00");
 
         if (s == string.Empty)
         {
@@ -111,7 +111,7 @@ public class voltage_article : MonoBehaviour
 
         if (voltage_tx != null)
         {
-            voltage_tx.text = voltage.ToString().Substring(0, 1) + "." + s + "V";
+            voltage_tx.text = (voltage / 100) + "." + s + "V";
         }
     }
 

@@ -45,8 +45,10 @@ public class BitLogicTests : SceneTest
         Assert.Equal(0, lost());
         logic.logic_or("11111111");
         Assert.Equal(1, lost());
+        Assert.False(logic.buttons_kit[1].transform.GetChild(0).gameObject.activeSelf);
         Frames(1, 2.1f);
         Assert.Equal("00000000", logic.tx_current.text);
+        Assert.True(logic.buttons_kit[1].transform.GetChild(0).gameObject.activeSelf);
 
         foreach (var target in new[] { "00010111", "00101000", "00110000", "00010101" })
         {

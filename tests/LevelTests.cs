@@ -128,16 +128,14 @@ public class LevelTests : SceneTest
     {
         var consent = Add<gdpr>();
         consent.tx_m = Add<TextMesh>("status");
-        var plugin = gdpr_activity.activityObj.Get<AndroidJavaObject>("gdpr_exmplr");
-        plugin.calls.Clear();
         Main();
         Frames(1);
         consent.rk();
         Assert.Equal("can't get status", consent.tx_m.text);
-        Assert.Empty(plugin.calls);
 
         Engine.Clear();
         Application.platform = RuntimePlatform.Android;
+        var plugin = gdpr_activity.activityObj.Get<AndroidJavaObject>("gdpr_exmplr");
         Main();
         Frames(1);
         Assert.Equal(new[] { "gdpr" }, plugin.calls);

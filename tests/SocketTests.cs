@@ -161,9 +161,11 @@ public class SocketTests : SceneTest
         var parts = new[] { Part(40), Part(60), Part(50) };
         foreach (var socket in sockets)
             socket.on_changes.AddListener(stash.some_change);
-        Frames(1);
+        Frames(10);
+        Assert.Equal("0.50V", parts[2].voltage_tx.text);
 
         Drop(parts[0], sockets[0]);
+        Assert.Equal("0.40V", sockets[0].battery_txt.text);
         Drop(parts[1], sockets[1]);
         Assert.True(stash.g_light.activeSelf && !stash.r_light.activeSelf);
         Assert.True(stash.screwdriver.activeSelf);

@@ -31,7 +31,8 @@ public class TerminalTests : SceneTest
         Assert.StartsWith("Connecting...", screen.text);
         Assert.Equal("00000000", term.disp_input.text);
 
-        var answers = new[] { "00011010", "01011001", "00010111", "00010010", "01111001" };
+        // The first answer is typed with a slip at bit 2, mended after the cursor wraps.
+        var answers = new[] { "00111010000", "01011001", "00010111", "00010010", "01111001" };
         for (int stage = 0; stage < 5; stage++)
         {
             Assert.Equal(stage == 4, term.hex_btn.activeSelf);

@@ -53,7 +53,8 @@ namespace UnityEngine
 
     /// <summary>
     /// The Java bridge of an Android device, with no Java VM here: fields hold what was kept under
-    /// their names, and calls are recorded and answer what was kept for their method.
+    /// their names, and calls are recorded and answer what was kept for their method. Off Android
+    /// there is no bridge, and making an object throws.
     /// </summary>
     public class AndroidJavaObject
     {
@@ -67,6 +68,8 @@ namespace UnityEngine
 
         public AndroidJavaObject(string className, params object[] args)
         {
+            if (Application.platform != RuntimePlatform.Android)
+                throw new System.InvalidOperationException("No Java VM off Android: " + className);
         }
 
         /// <summary>
