@@ -67,11 +67,6 @@ public class set_voltage_hole : MonoBehaviour
                 // "0.05V".
                 string s = (txt_voltage % 100).ToString("00");
 
-            if (s == string.Empty)
-            {
-                s = "0";
-            }
-
             if (battery_txt != null)
             {
                 battery_txt.text = (txt_voltage / 100) + "." + s + "V";
@@ -85,11 +80,6 @@ public class set_voltage_hole : MonoBehaviour
         // so controllers that change voltage keep the part in step.
         txt_voltage = voltage;
         string s = (voltage % 100).ToString("00");
-
-        if (s == string.Empty)
-        {
-            s = "0";
-        }
 
         if (battery_txt != null)
         {
@@ -176,10 +166,6 @@ public class set_voltage_hole : MonoBehaviour
                 set_voltage();
 
                 cont_obj = context;
-
-                // Syncing the animated value makes the readout show the new voltage at once
-                // instead of counting to it.
-                txt_voltage = voltage;
 
                 //статья 1
                 if (create_obj != null)

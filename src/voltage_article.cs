@@ -49,11 +49,6 @@ public class voltage_article : MonoBehaviour
         // to voltage.
         string s = (voltage % 100).ToString("00");
 
-        if (s == string.Empty)
-        {
-            s = "0";
-        }
-
         if (voltage_tx != null)
         {
             voltage_tx.text = (voltage / 100) + "."+s+"V";
@@ -82,11 +77,6 @@ public class voltage_article : MonoBehaviour
 
             string s = (txt_voltage % 100).ToString("00");
 
-            if (s == string.Empty)
-            {
-                s = "0";
-            }
-
             if (voltage_tx != null)
             {
                 voltage_tx.text = (txt_voltage / 100) + "." + s + "V";
@@ -103,11 +93,6 @@ public class voltage_article : MonoBehaviour
         txt_voltage = voltage;
 
         string s = (voltage % 100).ToString("00");
-
-        if (s == string.Empty)
-        {
-            s = "0";
-        }
 
         if (voltage_tx != null)
         {
