@@ -16,7 +16,7 @@ public class controller_logic : MonoBehaviour
 	int current_sublevel;
 	public GameObject[] buttons_kit;
 	IEnumerator coroutine;
-	m_controller m_contrl;
+	m_controller m_cont;
 	public UnityEngine.Events.UnityEvent on_win;
 	public UnityEngine.Events.UnityEvent on_lose;
 	public UnityEngine.Events.UnityEvent win1;
@@ -28,7 +28,7 @@ public class controller_logic : MonoBehaviour
 	/// </summary>
 	void Start()
     {
-		m_contrl = GameObject.Find("main_controller").GetComponent<m_controller>();
+		m_cont = GameObject.Find("main_controller").GetComponent<m_controller>();
 		StartCoroutine(load_sublevel(0));
 	}
 	/// <summary>
@@ -58,7 +58,7 @@ public class controller_logic : MonoBehaviour
 			// Five sublevels exist (0 to 4). At 5 no branch in load_sublevel matches, so nothing
 			// reloads.
 			if(current_sublevel == 5){
-				m_contrl.game_over();
+				m_cont.game_over();
 			}
 			StartCoroutine(load_sublevel(2f));
 		} else if(buttons_left < 1){

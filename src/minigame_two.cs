@@ -15,7 +15,7 @@ public class minigame_two : MonoBehaviour
 	private int current_button;
 	private int game_state;
 	private float clk;
-	private m_controller m_cont_exm;
+	private m_controller m_cont;
 	public UnityEngine.Events.UnityEvent on_win;
 	public UnityEngine.Events.UnityEvent on_lose;
 	public UnityEngine.Events.UnityEvent beep;
@@ -27,7 +27,7 @@ public class minigame_two : MonoBehaviour
     {
 		randomize_lights();
 		lights_count = 2;
-		m_cont_exm = GameObject.Find("main_controller").GetComponent<m_controller>();
+		m_cont = GameObject.Find("main_controller").GetComponent<m_controller>();
 		current_light = 0;
 		current_button = 0;
 		game_state = 1;
@@ -100,7 +100,7 @@ public class minigame_two : MonoBehaviour
 					if(on_win != null) on_win.Invoke();
 					if(lights_count > 7){
 						game_state = 3;
-						m_cont_exm.game_over();
+						m_cont.game_over();
 					} 
 				}
 				clk = 0f;

@@ -7,7 +7,7 @@ public class proc_cont : MonoBehaviour
     public GameObject proc_1;
     public GameObject proc_2;
     public GameObject proc_3;
-    private m_controller m_cont_exm;
+    private m_controller m_cont;
 
     [System.Serializable]
     public class StringEvent : UnityEvent<string> { }
@@ -18,7 +18,7 @@ public class proc_cont : MonoBehaviour
     {
         // Looked up once by name. An object called "main_controller" with an m_controller must
         // exist at Start, or the game_over call below fails.
-        m_cont_exm = GameObject.Find("main_controller").GetComponent<m_controller>();
+        m_cont = GameObject.Find("main_controller").GetComponent<m_controller>();
     }
 
     // Update is called once per frame
@@ -45,7 +45,7 @@ public class proc_cont : MonoBehaviour
             }
 
             // This runs whether or not win_proc has listeners.
-            m_cont_exm.game_over();
+            m_cont.game_over();
         }
     }
 }
