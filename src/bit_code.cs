@@ -19,11 +19,11 @@ public class bit_code : MonoBehaviour {
 
     private bool work;
 
-    private int rt;
+    private int code_value;
 
     /// <summary>
-    /// Redraws the bits and rebuilds rt from scratch. Bit i adds 2^i; for example, bits 0 and 1 set
-    /// give 3.
+    /// Redraws the bits and rebuilds code_value from scratch. Bit i adds 2^i; for example, bits 0
+    /// and 1 set give 3.
     /// </summary>
     void refresh_bits(){
         if (!power_state){
@@ -32,7 +32,7 @@ public class bit_code : MonoBehaviour {
                 bit_sel[i].SetActive(false);
             }
         }else{
-            rt = 0;
+            code_value = 0;
 
             for (int i=0; i<8; i++){
                 if (bit_state[i]){
@@ -50,14 +50,14 @@ public class bit_code : MonoBehaviour {
 
 
                 if (bit_state[i]){
-                    rt += 1 << i;
+                    code_value += 1 << i;
                 }
             }
 
 
 
             // work latches, so on_code_true fires at most once even if the code is re-entered.
-            if (rt == 163 && !work){
+            if (code_value == 163 && !work){
                 if (on_code_true != null){
                     on_code_true.Invoke();
                 }

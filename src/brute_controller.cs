@@ -28,32 +28,32 @@ public class brute_controller : MonoBehaviour {
         // Digits settle left to right at 2, 4, 6 and 8 seconds. Until then each is random 0–8,
         // since the int max is exclusive. The final text is "5197".
         if (brute){
-            int x = 5;
-            int x1 = 1;
-            int y = 9;
-            int y1 = 7;
+            int digit1 = 5;
+            int digit2 = 1;
+            int digit3 = 9;
+            int digit4 = 7;
 
             brute_clk += Time.deltaTime;
 
             if (brute_clk < 2){
-                x = Random.Range(0, 9);
+                digit1 = Random.Range(0, 9);
             }
 
             if (brute_clk < 4){
-                x1 = Random.Range(0, 9);
+                digit2 = Random.Range(0, 9);
             }
 
             if (brute_clk < 6){
-                y = Random.Range(0, 9);
+                digit3 = Random.Range(0, 9);
             }
 
             if (brute_clk < 8){
-                y1 = Random.Range(0, 9);
+                digit4 = Random.Range(0, 9);
             }
             
 
 
-            txt.text = x.ToString() + x1.ToString() + y.ToString() + y1.ToString();
+            txt.text = digit1.ToString() + digit2.ToString() + digit3.ToString() + digit4.ToString();
 
             // Stops only by elapsed time. Turning the power off does not end a run.
             if (brute_clk > 8){

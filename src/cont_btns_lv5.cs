@@ -13,7 +13,7 @@ public class cont_btns_lv5 : MonoBehaviour
     /// <summary>
     /// Required order of button ids, 12 presses.
     /// </summary>
-    int[] posled = new int[12]{8,4,9,2,1,5,0,10,6,7,11,3};
+    int[] right_sequence = new int[12]{8,4,9,2,1,5,0,10,6,7,11,3};
 
     public TextMesh tx_percent_progress;
     public TextMesh tx_percent;
@@ -45,7 +45,7 @@ public class cont_btns_lv5 : MonoBehaviour
     {
 
         // A wrong press restarts the sequence and shows every button again.
-        if(posled[count] == btn_id)
+        if(right_sequence[count] == btn_id)
         {
             count += 1;
             buttons[btn_id].SetActive(false);           

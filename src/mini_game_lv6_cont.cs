@@ -29,52 +29,53 @@ public class mini_game_lv6_cont : MonoBehaviour
     public UnityEvent on_win;
     public void press_but (int but)
     {
-        int nummm = 0;
-        // Only the first six cells are searched, so a piece in cell 6 leaves nummm at 6.
+        int cur_cell = 0;
+        // Only the first six cells are searched, so a piece in cell 6 leaves cur_cell at 6.
         for (int i = 0; i < 6; i++)
         {
             if (mass_p[i] == but)
                 break;
-            nummm++;
+            cur_cell++;
         }
 
         if (but < 4)
         {
-            // The nummm < 6 guard keeps nummm + 1 inside the array for a piece in the last cell.
-            if (nummm < 6 && mass_p[nummm + 1] == 0)//влево на пустую клетку
+            // The cur_cell < 6 guard keeps cur_cell + 1 inside the array for a piece in the last
+            // cell.
+            if (cur_cell < 6 && mass_p[cur_cell + 1] == 0)//влево на пустую клетку
             {
-                mass_p[nummm] = 0;
-                mass_p[nummm + 1] = but;
-                buttons[but - 1].position = points[nummm + 1].position;
+                mass_p[cur_cell] = 0;
+                mass_p[cur_cell + 1] = but;
+                buttons[but - 1].position = points[cur_cell + 1].position;
             }
 
             // A jump needs an opposing piece in the next cell and the empty cell just past it.
             // After a step, the next cell holds this piece, which is below 4, so a step and a jump
             // never both happen.
-            if (nummm < 5 && mass_p[nummm + 1] > 3 && mass_p[nummm + 2] == 0)//прыжок справа
+            if (cur_cell < 5 && mass_p[cur_cell + 1] > 3 && mass_p[cur_cell + 2] == 0)//прыжок справа
             {
-                mass_p[nummm] = 0;
-                mass_p[nummm + 2] = but;
-                buttons[but - 1].position = points[nummm + 2].position;
+                mass_p[cur_cell] = 0;
+                mass_p[cur_cell + 2] = but;
+                buttons[but - 1].position = points[cur_cell + 2].position;
             }
         }
 
         if (but > 3)
         {
-            if ( nummm > 0 && mass_p[nummm-1] == 0)//вправо на пустую клетку
+            if ( cur_cell > 0 && mass_p[cur_cell-1] == 0)//вправо на пустую клетку
             {
-                mass_p[nummm] = 0;
-                mass_p[nummm - 1] = but;
-                buttons[but - 1].position = points[nummm - 1].position;
+                mass_p[cur_cell] = 0;
+                mass_p[cur_cell - 1] = but;
+                buttons[but - 1].position = points[cur_cell - 1].position;
             }
 
             // Mirror of the jump above: the piece skips one lower-numbered piece into the empty
             // cell.
-            if (nummm > 1 && mass_p[nummm-1] < 4 && mass_p[nummm-2] == 0)//прыжок слева
+            if (cur_cell > 1 && mass_p[cur_cell-1] < 4 && mass_p[cur_cell-2] == 0)//прыжок слева
             {
-                mass_p[nummm] = 0;
-                mass_p[nummm - 2] = but;
-                buttons[but - 1].position = points[nummm - 2].position;
+                mass_p[cur_cell] = 0;
+                mass_p[cur_cell - 2] = but;
+                buttons[but - 1].position = points[cur_cell - 2].position;
             }
         }
 
