@@ -120,14 +120,14 @@ public class article : MonoBehaviour {
         // the release position is applied below.
         RaycastHit2D hit = Physics2D.BoxCast(transform.position, Vector2.one * .5f, 0f, Vector2.zero, Mathf.Infinity, layerMask);
 
-        bool no_drop = true;
+        bool not_used = true;
 
         if (hit){
             // Only a receiver whose receive_hit returns true counts as a use. Otherwise the drop
             // event fires.
             if (hit.collider.gameObject.GetComponent<receiver>() && hit.collider.gameObject.GetComponent<receiver>().receive_hit(compare, this.gameObject)){
 
-                no_drop = false;
+                not_used = false;
 
                 if (article_use != null){
                     article_use.Invoke();
@@ -152,7 +152,7 @@ public class article : MonoBehaviour {
         }
 
 
-        if (article_drop != null && no_drop ){
+        if (article_drop != null && not_used ){
             article_drop.Invoke();
         }
 

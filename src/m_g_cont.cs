@@ -248,25 +248,25 @@ public class m_g_cont : MonoBehaviour
                     }
                     if ((cur_pos_y - 1) < 0)
                     {
-                        down_block = true;
+                        up_block = true;
                     } else
                     {
                         if ((cur_mass[cur_pos_x, cur_pos_y - 1]) || (cur_red_mass[cur_pos_x, cur_pos_y - 1]))
                         {
-                            down_block = true;
+                            up_block = true;
                         }
                     }
 
                     if ((cur_pos_y + 1) > 5)
                     {
-                        up_block = true;
+                        down_block = true;
 
      
                     } else
                     {
                         if ((cur_mass[cur_pos_x, cur_pos_y + 1]) || (cur_red_mass[cur_pos_x, cur_pos_y + 1]))
                         {
-                            up_block = true;
+                            down_block = true;
                         }
                     }
 

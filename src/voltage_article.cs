@@ -178,14 +178,14 @@ public class voltage_article : MonoBehaviour
         // With a zero direction, this only finds a collider overlapping a 0.5-unit box at the drop
         // point. Only the first hit is tried, so any other collider there blocks the socket.
         RaycastHit2D hit = Physics2D.BoxCast(transform.position, Vector2.one * 0.5f, 0, Vector2.zero, Mathf.Infinity, mask);
-        bool noHit = true;
+        bool not_used = true;
 
         // receive_hit returns false for a filled socket or a mismatched compare. The part then
         // counts as dropped.
         if (hit && hit.collider.gameObject.GetComponent<set_voltage_hole>() &&
             hit.collider.gameObject.GetComponent<set_voltage_hole>().receive_hit(compare, gameObject, voltage))
         {
-            noHit = false;
+            not_used = false;
             if (article_use != null)
             {
                 article_use.Invoke();
@@ -205,7 +205,7 @@ public class voltage_article : MonoBehaviour
             txt_voltage = voltage;
         }
         
-        if (article_drop != null && noHit)
+        if (article_drop != null && not_used)
         {
             article_drop.Invoke();
         }
