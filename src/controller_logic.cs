@@ -137,11 +137,9 @@ public class controller_logic : MonoBehaviour
 	/// </summary>
 	public void shift_right(int shift_p){
 		buttons_left -= 1;
-		string changing_value = string.Empty;
 		for (int i = 0; i < shift_p; i++)
 		{
-			changing_value = tx_current.text.Substring(7,1) + tx_current.text.Substring(0,7);
-			tx_current.text = changing_value;
+			tx_current.text = tx_current.text.Substring(7,1) + tx_current.text.Substring(0,7);
 		}
 		
 		refresh();
@@ -151,12 +149,9 @@ public class controller_logic : MonoBehaviour
 	/// </summary>
 	public void shift_left(int shift_p){
 		buttons_left -= 1;
-		string changing_value = string.Empty;
 		for (int i = 0; i < shift_p; i++)
 		{
-			changing_value = tx_current.text.Substring(1,7);
-			changing_value += tx_current.text.Substring(0, 1);
-			tx_current.text = changing_value;
+			tx_current.text = tx_current.text.Substring(1,7) + tx_current.text.Substring(0, 1);
 		}
 		
 		refresh();
